@@ -171,7 +171,7 @@ namespace Eldanex.ValidaEcomm.BLL
         /// <param name="_erro">Descrição do erro</param>
         /// <param name="_registro">Registro do erro</param>
         /// <param name="_campo">Campo do erro</param>
-        public void AddErro(int _linha, string _erro, string _registro, string _campo)
+        public void AddErro(int _linha, string _erro, string _registro, string _campo = null)
         {
             // Each error is appended, so duplicates from repeated checks on the same line are all
             // kept.

@@ -1,10 +1,11 @@
 namespace Eldanex.ValidaEcomm.BLL
 {
     /// <summary>
-    /// Numbering starts at 1, so default(ETipoPessoa) is zero and matches neither named member.
+    /// default(ETipoPessoa) is zero, Unknown: neither a person nor a company.
     /// </summary>
     public enum ETipoPessoa
     {
+        Unknown=0,
         PessoaFisica=1,
         PessoaJuridica=2
     };

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Text;
 using Ionic.Zip;
 using Eldanex.ValidaEcomm.BLL.ConcreteCreator;
-using Eldanex.ValidaEcomm.BLL.ConcreteProduct;
 using Eldanex.ValidaEcomm.Entity;
 
 namespace Eldanex.ValidaEcomm.BLL
