@@ -818,6 +818,12 @@ namespace Eldanex.ValidaEcomm.BLL
                                 }
 
                         }
+                        // Registro9900 reads these per-type counts in its backward checks, to
+                        // tell whether an earlier type without a 9900 line has records.
+                        foreach (string tipo in _listaRegistros5)
+                        {
+                            validadorRegistro.GetType().GetProperty("Contador" + tipo).SetValue(validadorRegistro, GetType().GetProperty("Contador" + tipo).GetValue(this, null), null);
+                        }
                         // From here on, every 9900 validator receives all occurrence and type
                         // counters, whatever code it names. The concrete Registro9900 must expose
                         // each of these property names, or SetValue throws on the null
