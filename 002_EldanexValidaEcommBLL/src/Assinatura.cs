@@ -100,6 +100,8 @@ namespace Eldanex.ValidaEcomm.BLL
 
                 //Grava a assinatura em um arquivo .p7s no diretório temporário
                 File.WriteAllBytes(RetornaPathAssinatura(caminhoArquivo), arquivoAssinado);
+
+                CompactarArquivoAssinado(caminhoArquivo);
             }
             catch (CryptographicException)
             {
