@@ -101,6 +101,7 @@ namespace Eldanex.ValidaEcomm.BLL
                 //Grava a assinatura em um arquivo .p7s no diretório temporário
                 File.WriteAllBytes(RetornaPathAssinatura(caminhoArquivo), arquivoAssinado);
 
+                //Compacta o arquivo e sua assinatura em um .zip no diretório temporário
                 CompactarArquivoAssinado(caminhoArquivo);
             }
             catch (CryptographicException)

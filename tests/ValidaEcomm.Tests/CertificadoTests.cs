@@ -44,6 +44,8 @@ namespace ValidaEcomm.Tests
             string arquivo = Path.Combine(Path.GetTempPath(), "assinar_teste.txt");
             File.WriteAllText(arquivo, "0000|ECOMM|1.0|2T2025\r\n");
             Assinatura assinatura = new Assinatura();
+            File.Delete(assinatura.RetornaPathAssinatura(arquivo));
+            File.Delete(Assinatura.RetornaPathArquivoZipado(arquivo));
 
             assinatura.Assinar(arquivo, new X509Certificate2Collection(Certificado("a1.pfx")));
 

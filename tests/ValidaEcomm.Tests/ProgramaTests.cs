@@ -40,7 +40,7 @@ namespace ValidaEcomm.Tests
         }
 
         [Fact]
-        public void CampoInvalidoERegistroForaDeOrdemSaoGravadosNoLog()
+        public void CampoInvalidoERegistroForaDeOrdemSaoContadosEGravadosNoLog()
         {
             string[] linhas = Exemplo.Linhas();
             linhas[0] = linhas[0].Replace("|1133334444", "|113");
@@ -48,17 +48,15 @@ namespace ValidaEcomm.Tests
             linhas[6] = linhas[7];
             linhas[7] = linha5030;
 
-            Validador validador = new Validador();
-            Program.ValidarArquivo(validador, Exemplo.Gravar(linhas));
+            var resultado = Executar("http://127.0.0.1:1/", Exemplo.Gravar(linhas));
 
-            var log = File.ReadAllLines(validador.PathArquivoErro).Select(l => l.Split(';')).ToList();
-            Assert.Equal(2, validador.ContadorErro);
+            Assert.Equal(1, resultado.Item1);
+            Assert.Contains("Linhas: 28", resultado.Item2);
+            Assert.Contains("Erros: 2 (bloco 0: 1, bloco 5: 1, bloco 9: 0)", resultado.Item2);
+            var log = File.ReadAllLines(new Validador().PathArquivoErro).Select(l => l.Split(';')).ToList();
             Assert.Equal(2, log.Count);
             Assert.Contains(log, l => l[0] == "1" && l[2] == "0000" && l[3] == "TELEFONE");
             Assert.Contains(log, l => l[0] == "8" && l[2] == "5030" && l[1].Contains("ordem crescente"));
-            Assert.Equal(1, validador.TotalErroBloco0);
-            Assert.Equal(1, validador.TotalErroBloco5);
-            Assert.Equal(0, validador.TotalErroBloco9);
         }
 
         [Theory]
