@@ -89,9 +89,8 @@ namespace Eldanex.ValidaEcomm.BLL
                 byte[] conteudoByte;
                 using (BinaryReader br = new BinaryReader(_FileInfo.OpenRead()))
                 {
-                    // Only the first 1572864 bytes (1.5 MiB) are read, so content beyond that
-                    // limit is not part of the signed data.
-                    conteudoByte = br.ReadBytes(1572864);//Tamanho máximo (informativo).
+                    // The whole file is read, so all of its content is part of the signed data.
+                    conteudoByte = br.ReadBytes((int)_FileInfo.Length);
                 }
 
                 // The signature is detached, so the .p7s file holds only the signature and must be
@@ -219,7 +218,7 @@ namespace Eldanex.ValidaEcomm.BLL
             }
             catch (Exception)
             {
-                new Exception("Não foi possível recuperar o número do documento (Cpf/Cnpj) do certificado digital");
+                throw new Exception("Não foi possível recuperar o número do documento (Cpf/Cnpj) do certificado digital");
             }
         }
 

@@ -42,7 +42,8 @@ namespace ValidaEcomm.Tests
         public void AssinarGravaAssinaturaDestacadaEZipComOsDoisArquivos()
         {
             string arquivo = Path.Combine(Path.GetTempPath(), "assinar_teste.txt");
-            File.WriteAllText(arquivo, "0000|ECOMM|1.0|2T2025\r\n");
+            // Larger than 1.5 MiB, so the whole file, not only its start, must be signed.
+            File.WriteAllText(arquivo, "0000|ECOMM|1.0|2T2025\r\n" + new string('5', 2000000));
             Assinatura assinatura = new Assinatura();
             File.Delete(assinatura.RetornaPathAssinatura(arquivo));
             File.Delete(Assinatura.RetornaPathArquivoZipado(arquivo));
