@@ -23,9 +23,8 @@ namespace Eldanex.ValidaEcomm.BLL
         {
             get
             {
-                // Reports the assembly that holds this class, while the comparison uses the entry
-                // assembly; the two can differ.
-                string versao = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                // Reports the entry assembly, the same one the comparison uses.
+                string versao = System.Reflection.Assembly.GetEntryAssembly().GetName().Version.ToString();
                 return versao;
             }
         }
@@ -85,7 +84,7 @@ namespace Eldanex.ValidaEcomm.BLL
             this._regexInstalador = new Regex(this._regexNomeInstalador);
             string versao = string.Empty;
 
-            Match mInstaler = this._regexInstalador.Match(_html);
+            Match mInstaler = this._regexInstalador.Match(_html ?? string.Empty);
 
             if (mInstaler.Success)
             {

@@ -119,6 +119,15 @@ namespace ValidaEcomm.Tests
             }
         }
 
+        [Fact]
+        public void VersaoDoSiteSemPaginaEVazia()
+        {
+            Verificador verificador = new Verificador("http://127.0.0.1:1/instalador/", @"Instalador_v\d+(_\d+)+\.exe", @"v\d+(_\d+)+");
+
+            Assert.True(verificador.VersaoSoftwareIgualVersaoSite());
+            Assert.Equal("", verificador.VersaoSite);
+        }
+
         /// <summary>
         /// Runs ValidaMov_Ecomm.exe under mono from a copy of the test folder whose App.config
         /// points the installer page at the given address.
