@@ -1,9 +1,7 @@
 using System;
 using System.Configuration;
-using System.Globalization;
 using System.IO;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using Eldanex.ValidaEcomm.BLL;
 using Eldanex.ValidaEcomm.Entity;
@@ -21,9 +19,6 @@ namespace ValidaMov_Ecomm
         [STAThread]
         public static int Main(string[] args)
         {
-            // The record validators parse DD/MM/AAAA dates with the current culture.
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-
             Verificador verificador = new Verificador(ConfigurationManager.AppSettings["UriInstaladorComercioEletronico"],
                 ConfigurationManager.AppSettings["RegexNomeInstalador"], ConfigurationManager.AppSettings["RegexVersaoInstalador"]);
             if (!verificador.VersaoSoftwareIgualVersaoSite())

@@ -1,12 +1,10 @@
 using System;
 using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Eldanex.ValidaEcomm.BLL;
 using ValidaMov_Ecomm;
@@ -16,12 +14,6 @@ namespace ValidaEcomm.Tests
 {
     public class ProgramaTests
     {
-        public ProgramaTests()
-        {
-            // As Program.Main does before validating.
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
-        }
-
         [Fact]
         public void ArquivoValidoNaoTemErroMesmoValidadoDuasVezes()
         {

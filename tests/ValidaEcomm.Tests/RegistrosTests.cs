@@ -127,5 +127,24 @@ namespace ValidaEcomm.Tests
             Assert.Empty(registro.ListaErro);
             Assert.Empty(registro.ListaAlerta);
         }
+
+        [Theory]
+        [InlineData(9, "5050|44555666000181|01012025|31122025|20052025|02|SP")]
+        [InlineData(10, "5060|44555666000181|203.0.113.10|www.clienteexemplo.com.br|01012025|31122025|25052025|SP")]
+        [InlineData(11, "5070|44555666000181|30062025|2001|LIVRO|45,90|03|RJ")]
+        public void DataDaOperacaoNaoDependeDaCultura(int numero, string linha)
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+
+            Assert.Empty(Validar(numero, linha).ListaErro);
+        }
+
+        [Theory]
+        [InlineData("5050|44555666000181|01012025|31122025|20052025|02|SP")]
+        [InlineData("5060|44555666000181|203.0.113.10|www.clienteexemplo.com.br|01012025|31122025|25052025|SP")]
+        public void DataDaOperacaoSemPeriodoNo0000EErro(string linha)
+        {
+            Assert.Contains(Validar(1, linha).ListaErro, erro => erro.Campo == "DATA_OP");
+        }
     }
 }

@@ -68,7 +68,7 @@ namespace Eldanex.ValidaEcomm.BLL.ConcreteCreator
                 
                 // The period's first character is the quarter and the characters at index 2 to 5
                 // are the year. With "2T2011" and 15/05/2011, quarter 2 and year 2011 both match.
-                if(Base._periodoReg0000.Substring(0,1) != this.RetornarTrimestreData(DateTime.Parse(dataFormatada)) || Base._periodoReg0000.Substring(2,4) != campo.Substring(4, 4))
+                if(Base._periodoReg0000.Substring(0,1) != this.RetornarTrimestreData(DateTime.ParseExact(dataFormatada, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture)) || Base._periodoReg0000.Substring(2,4) != campo.Substring(4, 4))
                 {
                     this.AddErro(linha, "Erro de validação para o bloco 5. O campo DATA_OP (data da operação) do registro 5030 deve seguir o formato DDMMAAAA e ser uma data válida. A data da operação deve estar contida no trimestre informado no campo PERIODO.", "5030", "DATA_OP");
                 }

@@ -96,14 +96,14 @@ namespace Eldanex.ValidaEcomm.BLL.ConcreteCreator
             }
            
 
-            if (ValidarDataDDMMYYYY(campo))
+            if (ValidarDataDDMMYYYY(campo) && ValidarTrimestreNTAAAA(_periodoReg0000))
             {
-                // Rebuilds DDMMAAAA as DD/MM/AAAA for DateTime.Parse, which uses the current
+                // Rebuilds DDMMAAAA as DD/MM/AAAA for DateTime.ParseExact, whatever the current
                 // culture; e.g. "15022012" becomes "15/02/2012".
                 dataAuxiliar = campo.Substring(0, 2) + "/" + campo.Substring(2, 2) + "/" + campo.Substring(4, 4);
 
                 //VERIFICA SE O PERIODO ESTA INCLUSO NO PERIODO
-                if (_periodoReg0000.Substring(0, 1) != RetornarTrimestreData(DateTime.Parse(dataAuxiliar)) || _periodoReg0000.Substring(2, 4) != campo.Substring(4, 4))
+                if (_periodoReg0000.Substring(0, 1) != RetornarTrimestreData(DateTime.ParseExact(dataAuxiliar, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture)) || _periodoReg0000.Substring(2, 4) != campo.Substring(4, 4))
                 {
                     AddErro(_nLine, "Erro de validação para o bloco 5. O campo DATA_OP (data da operação) do registro 5050 deve seguir o formato DDMMAAAA e ser uma data válida. A data deve estar contida no trimestre informado no campo PERIODO.", "5050", "DATA_OP");
                     return;

@@ -106,12 +106,12 @@ namespace Eldanex.ValidaEcomm.BLL.ConcreteCreator
             }
            
 
-            if (ValidarDataDDMMYYYY(campo))
+            if (ValidarDataDDMMYYYY(campo) && ValidarTrimestreNTAAAA(_periodoReg0000))
             {
                 dataAuxiliar = campo.Substring(0, 2) + "/" + campo.Substring(2, 2) + "/" + campo.Substring(4, 4);
 
                 //VERIFICA SE O PERIODO ESTA INCLUSO NO PERIODO
-                if (_periodoReg0000.Substring(0, 1) != RetornarTrimestreData(DateTime.Parse(dataAuxiliar)) || _periodoReg0000.Substring(2, 4) != dataAuxiliar.Substring(6, 4))
+                if (_periodoReg0000.Substring(0, 1) != RetornarTrimestreData(DateTime.ParseExact(dataAuxiliar, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture)) || _periodoReg0000.Substring(2, 4) != dataAuxiliar.Substring(6, 4))
                 {
                     AddErro(_nLine, "Erro de validação para o bloco 5. O campo DATA_OP (data da operação comercial) do registro 5060 deve seguir o formato DDMMAAAA e ser uma data válida. A data deve estar contida no trimestre informado no campo PERIODO.", "5060", "DATA_OP");
                     return;
@@ -128,14 +128,14 @@ namespace Eldanex.ValidaEcomm.BLL.ConcreteCreator
             if (!string.IsNullOrEmpty(campo))
             {            
                 // A length other than two is reported without consulting the state list; a
-                // matching value is upper-cased before lookup, so "sp" is accepted.
+                // matching value is trimmed and upper-cased before lookup, so "sp " is accepted.
                 if (campo.Trim().Length != 2)
                 {
                     AddErro(_nLine, "Erro de validação para o ‘bloco 5’. O campo “UF_COMP” do ‘registro 5060’, quando preenchido, deve ser obrigatoriamente uma sigla válida para unidade da federação do comprador. Deixe em branco, caso não seja conhecido.", "5060", "UF_COMP");
                     return;
                 }
 
-                if (!_listaUF.Contains(campo.ToUpper()))
+                if (!_listaUF.Contains(campo.Trim().ToUpper()))
                 {
                     AddErro(_nLine, "Erro de validação para o ‘bloco 5’. O campo “UF_COMP” do ‘registro 5060’, quando preenchido, deve ser obrigatoriamente uma sigla válida para unidade da federação do comprador. Deixe em branco, caso não seja conhecido.", "5060", "UF_COMP");
                 }

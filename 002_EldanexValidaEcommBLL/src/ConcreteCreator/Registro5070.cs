@@ -70,7 +70,7 @@ namespace Eldanex.ValidaEcomm.BLL.ConcreteCreator
             dataAuxiliar = campo.Substring(0,2) + "/" + campo.Substring(2,2) + "/" + campo.Substring(4,4);
 
             //VERIFICA SE O PERIODO ESTA INCLUSO NO PERIODO
-            if (_periodoReg0000.Substring(0, 1) != RetornarTrimestreData(DateTime.Parse(dataAuxiliar)) || _periodoReg0000.Substring(2, 4) != campo.Substring(4, 4))
+            if (_periodoReg0000.Substring(0, 1) != RetornarTrimestreData(DateTime.ParseExact(dataAuxiliar, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture)) || _periodoReg0000.Substring(2, 4) != campo.Substring(4, 4))
             {
                 AddErro(_nLine, "Erro de validação para o bloco 5. O campo DATA_OP (data da operação comercial) do registro 5070 deve seguir o formato DDMMAAAA e ser uma data válida. A data deve estar contida no trimestre informado no campo PERIODO.", "5070", "DATA_OP");
                 return;
