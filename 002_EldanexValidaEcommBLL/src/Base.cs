@@ -455,8 +455,9 @@ namespace Eldanex.ValidaEcomm.BLL
 
         public bool ValidarNumero(string _numero)
         {
-            // Uses a dot as the decimal separator. The two checks below require a comma.
-            return Regex.IsMatch(_numero, @"^\d+(\.\d+)?$");
+            // Digits only: the layout's numbers, codes and counts take no separator, and the two
+            // checks below require a comma.
+            return Regex.IsMatch(_numero, @"^\d+$");
         }
         
         public bool ValidarDecimalDuasCasas(string _valor)
@@ -585,7 +586,7 @@ namespace Eldanex.ValidaEcomm.BLL
 
         public bool ValidarCodigoMunicipioEstadoSaoPaulo(int codigo)
         {
-            return true;
+            return ValidarCodigoMunicipio(codigo);
         }
 
         public bool ValidarUrl(string url)

@@ -601,9 +601,9 @@ namespace Eldanex.ValidaEcomm.BLL
 
             switch (valores[0])
             {
-                // The 0000 line must have at least six fields, because index 5 (CNPJ) and index 3
-                // (quarter) are read. A shorter line throws IndexOutOfRangeException. A second
-                // 0000 overwrites CnpjArquivo and TrimestreArquivo, so the last one wins.
+                // Index 5 (CNPJ) and index 3 (quarter) are read; a shorter line leaves them null
+                // and Registro0000 reports its field count. A second 0000 overwrites CnpjArquivo
+                // and TrimestreArquivo, so the last one wins.
                 case "0000":
                     {
                         ValidadorRegistro = new Registro0000();
@@ -613,9 +613,9 @@ namespace Eldanex.ValidaEcomm.BLL
 
                         contador0000++;
 
-                        CnpjArquivo = valores[5];
+                        CnpjArquivo = valores.ElementAtOrDefault(5);
 
-                        TrimestreArquivo = valores[3];
+                        TrimestreArquivo = valores.ElementAtOrDefault(3);
                         break;
                     }
 
@@ -705,10 +705,10 @@ namespace Eldanex.ValidaEcomm.BLL
                         contador9001++;
                         break;
                     }
-                // Field 1 of a 9900 line names the record type being counted, so the line needs at
-                // least two fields. Because records arrive in ascending code order, blocks 0 and 5
-                // are complete when the first 9900 is read, and the counters passed on are final
-                // for those blocks.
+                // Field 1 of a 9900 line names the record type being counted; a line without it
+                // names none, and Registro9900 reports its field count. Because records arrive in
+                // ascending code order, blocks 0 and 5 are complete when the first 9900 is read,
+                // and the counters passed on are final for those blocks.
                 case "9900":
                     {
                         validadorRegistro = new Registro9900();
@@ -716,11 +716,11 @@ namespace Eldanex.ValidaEcomm.BLL
 
                         // Every 9900 target code is kept, including unknown and repeated ones, so
                         // validarRV084 can later check how often each code was declared.
-                        listaRegistro9900Campo2.Add(valores[1].ToString());
+                        listaRegistro9900Campo2.Add(valores.ElementAtOrDefault(1));
                         // Only the listed codes set a specific counter. A 9900 naming any other
                         // code, such as 9001, 9990 or 9999, still counts as a 9900 line but sets
                         // no per-type property here.
-                        switch (valores[1])
+                        switch (valores.ElementAtOrDefault(1))
                         {
                             case "0000":
                                 {

@@ -49,6 +49,8 @@ namespace ValidaEcomm.Tests
         [InlineData(3, "0010|CLIENTE|44555666000181", "0010", null)]
         [InlineData(7, "5030|44555666000181|15052025", "5030", null)]
         [InlineData(13, "9001", "9001", null)]
+        [InlineData(1, "0000|ECOMM|1.0|2T2025", "0000", null)]
+        [InlineData(14, "9900", "9900", null)]
         [InlineData(28, "9999|28|0", "9999", null)]
         // Fields of block 0.
         [InlineData(1, "0000|ECOMX|1.0|2T2025|LOJA|11222333000181|110042490114|3550308|RUA|01001000|CENTRO|contato@lojaexemplo.com.br|1133334444", "0000", "ECOMM")]
@@ -63,6 +65,7 @@ namespace ValidaEcomm.Tests
         [InlineData(3, "0010|CLIENTE|44555666000181||3550308|RUA|01310100|BAIRRO|cliente@exemplo.com.br|11444|", "0010", "TELEFONE")]
         [InlineData(3, "0010|CLIENTE|44555666000181||3550308|RUA|01310100|BAIRRO|cliente@exemplo.com.br||semdominio", "0010", "URL")]
         [InlineData(4, "0990|5", "0990", "QTD_ LIN_0")]
+        [InlineData(4, "0990|4.0", "0990", "QTD_ LIN_0")]
         // Fields of block 5: the CNPJ must come from a 0010, the codes from their tables, the dates
         // from the quarter of 0000.
         [InlineData(6, "5020|52998224725|1000", "5020", "CNPJ")]
