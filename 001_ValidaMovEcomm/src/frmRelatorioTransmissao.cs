@@ -148,7 +148,7 @@ namespace ValidaMov_Ecomm
             {
                 get
                 {
-                    return "Reduzir Largura";
+                    return "Largura da Página";
                 }
             }
 
