@@ -17,18 +17,18 @@ namespace Eldanex.ValidaEcomm.BLL.ConcreteCreator
 
             // Requires exactly 6 pieces. On a mismatch no field is checked, and two errors are
             // logged.
-            if (campos.Length != Convert.ToInt32(5 + 1))
+            if (campos.Length != 6)
             {
                 AddErro(_nline, "", "5040", null);
                 AddErro(_nline, "Erro de validação para o bloco 5. Linha -" + _nline + "- número incorreto de campos. Observe a presença do caracter “|” (“pipe”) em campos descritivos ou de texto ou de caracteres “especiais” ou “estranhos” ao conjunto “pt-BR” do padrão UTF-8, podendo ocasionar quebra de linha.", "5040", null);
             }
             else
             {
-                validaCampo02(campos[Convert.ToInt32(2 - 1)], _nline);
-                validaCampo03(campos[Convert.ToInt32(3 - 1)], _nline);
-                validaCampo04(campos[Convert.ToInt32(4 - 1)], _nline);
-                validaCampo05(campos[Convert.ToInt32(5 - 1)], _nline);
-                validaCampo06(campos[Convert.ToInt32(6 - 1)], _nline);
+                validaCampo02(campos[1], _nline);
+                validaCampo03(campos[2], _nline);
+                validaCampo04(campos[3], _nline);
+                validaCampo05(campos[4], _nline);
+                validaCampo06(campos[5], _nline);
             }
         }
 
