@@ -505,9 +505,7 @@ namespace Eldanex.ValidaEcomm.BLL
 
                 for (int i = 0; i <= valorBase.Length - 1; i++)
                 {
-                    int valorBaseNumero = System.Convert.ToInt32(valorBase[i].ToString());
-                    int pesoBaseNumero = System.Convert.ToInt32(((string)pesoBase.Split('|')[i]).ToString());
-                    soma = soma + System.Convert.ToInt32(valorBase[i].ToString()) * System.Convert.ToInt32(((string)pesoBase.Split('|')[i]).ToString());
+                    soma = soma + System.Convert.ToInt32(valorBase[i].ToString()) * System.Convert.ToInt32(pesoBase.Split('|')[i]);
                 }
 
                 // Worked example: a sum of 120 gives 120 % 11 = 10, which becomes 0.
@@ -520,7 +518,7 @@ namespace Eldanex.ValidaEcomm.BLL
                 // second sum.
                 for (int i = 0; i <= valorCondic.Length - 1; i++)
                 {
-                    soma = soma + System.Convert.ToInt32(valorCondic[i].ToString()) * System.Convert.ToInt32(((string)pesoCondicao.Split('|')[i]).ToString());
+                    soma = soma + System.Convert.ToInt32(valorCondic[i].ToString()) * System.Convert.ToInt32(pesoCondicao.Split('|')[i]);
                 }
 
                 dif2 = soma % 11;
