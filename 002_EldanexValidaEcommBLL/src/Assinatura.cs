@@ -263,7 +263,6 @@ namespace Eldanex.ValidaEcomm.BLL
                 }
 
                 string[] oids = Cert.SubjectName.Name.Split(',');
-                string oid = oids[0].Split(':')[0];
                 string[] tipoCertificado = oids[2].Split(' ');
             }
 
@@ -279,9 +278,6 @@ namespace Eldanex.ValidaEcomm.BLL
         /// <param name="Cert">Certificado digital</param>
         private void RecuperarCPF(X509Certificate2 Cert)
         {
-            string[] oids = Cert.SubjectName.Name.Split(',');
-            string oid = oids[0].Split(':')[0];
-
             // In the value of 2.16.76.1.3.1, the 11 characters starting at offset 10 are taken as
             // the CPF. For example, a value holding 8 date characters and then 2 more characters
             // would give the CPF at characters 10 through 20.
